@@ -1,0 +1,37 @@
+using System;
+using System.Diagnostics;
+
+namespace solvaRel.VoiceAssistant.Updater
+{
+    class GithubClient
+    {
+        string server = "https://github.com/";
+
+        string user = "solvaRel";
+
+        string repository = "voice-assistant";
+
+        public void Run(string args)
+        {
+            string program = "git";
+            // Returns without waiting; git runs in the current working directory.
+            Process.Start(program, args);
+        }
+
+        public void Pull()
+        {
+            Run("pull");
+        }
+
+        public void Clone()
+        {
+            Uri repositoryUri = new Uri(server);
+            // The trailing slash keeps the user segment when the next relative part is resolved;
+            // without it "voice-assistant" would replace "solvaRel".
+            repositoryUri = new Uri(repositoryUri, user + "/");
+            repositoryUri = new Uri(repositoryUri, repository);
+
+            Run( "clone " + repositoryUri.AbsoluteUri + ".git");
+        }
+    }
+}

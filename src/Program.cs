@@ -1,0 +1,40 @@
+using System;
+using System.Diagnostics;
+
+namespace solvaRel.VoiceAssistant.Updater
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            StyleGuide style = new StyleGuide();
+
+            string title = "Soji Update Manager 1.0.0";
+            Console.Title = title;
+            style.Title(title);
+
+            // With any other argument count only the title is shown.
+            if(args.Length == 1)
+            {
+                style.Info("Soji wird beendet ...");
+                style.Info("Repository wird updated ...");
+
+                GithubClient client = new GithubClient();
+                // Pull starts git and returns at once, so the lines below print while git may
+                // still be running.
+                client.Pull();
+
+                style.Success("Update erfolgreich abgeschlossen ...");
+                style.Info("Soji wird gestartet ...");
+
+                var param = "--updated";
+                // The "--updated" flag tells the restarted assistant that it was launched by this
+                // updater.
+                Process.Start("soji.exe", param);
+
+            }
+
+
+        }
+    }
+}
