@@ -14,8 +14,8 @@ namespace solvaRel.VoiceAssistant.Updater
         public void Run(string args)
         {
             string program = "git";
-            // Returns without waiting; git runs in the current working directory.
-            Process.Start(program, args);
+            // Waits for git to exit; git runs in the current working directory.
+            Process.Start(program, args).WaitForExit();
         }
 
         public void Pull()

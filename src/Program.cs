@@ -20,8 +20,7 @@ namespace solvaRel.VoiceAssistant.Updater
                 style.Info("Repository wird updated ...");
 
                 GithubClient client = new GithubClient();
-                // Pull starts git and returns at once, so the lines below print while git may
-                // still be running.
+                // Pull waits for git to exit, so the lines below print only after the pull.
                 client.Pull();
 
                 style.Success("Update erfolgreich abgeschlossen ...");
