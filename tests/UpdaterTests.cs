@@ -75,8 +75,7 @@ namespace solvaRel.VoiceAssistant.Updater.Tests
         public void CloneReturnsWithTheRepositoryCloned()
         {
             string temp = Directory.CreateTempSubdirectory().FullName;
-            Directory.CreateDirectory(Path.Combine(temp, "seed"));
-            Git(Path.Combine(temp, "seed"), "init");
+            Git(temp, "init seed");
             Commit(Path.Combine(temp, "seed"), "readme.txt");
             Git(temp, "clone --bare seed solvaRel/voice-assistant.git");
             string target = Directory.CreateTempSubdirectory().FullName;
