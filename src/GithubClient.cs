@@ -11,16 +11,18 @@ namespace solvaRel.VoiceAssistant.Updater
 
         string repository = "voice-assistant";
 
-        public void Run(string args)
+        public bool Run(string args)
         {
             string program = "git";
-            // Waits for git to exit; git runs in the current working directory.
-            Process.Start(program, args).WaitForExit();
+            // Waits for git to exit; git runs in the current working directory. True when git succeeded.
+            Process process = Process.Start(program, args);
+            process.WaitForExit();
+            return process.ExitCode == 0;
         }
 
-        public void Pull()
+        public bool Pull()
         {
-            Run("pull");
+            return Run("pull");
         }
 
         public void Clone()

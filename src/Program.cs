@@ -20,10 +20,17 @@ namespace solvaRel.VoiceAssistant.Updater
                 style.Info("Repository wird updated ...");
 
                 GithubClient client = new GithubClient();
-                // Pull waits for git to exit, so the lines below print only after the pull.
-                client.Pull();
+                // Pull waits for git to exit, so the lines below print only after the pull, and
+                // success only when git succeeded.
+                if(client.Pull())
+                {
+                    style.Success("Update erfolgreich abgeschlossen ...");
+                }
+                else
+                {
+                    style.Error("Update fehlgeschlagen ...");
+                }
 
-                style.Success("Update erfolgreich abgeschlossen ...");
                 style.Info("Soji wird gestartet ...");
 
                 var param = "--updated";

@@ -69,6 +69,12 @@ namespace solvaRel.VoiceAssistant.Updater.Tests
                 position = output.IndexOf(expected, position);
                 Assert.True(position >= 0, expected + " missing or out of order in:\n" + output);
             }
+
+            // temp is no git checkout, so the pull fails and must not be reported as a success.
+            string failed = RunUpdater(temp, "now");
+
+            Assert.Contains("[ERROR] Update fehlgeschlagen", failed);
+            Assert.DoesNotContain("[OK]", failed);
         }
 
         [Fact]
