@@ -13,9 +13,8 @@ namespace solvaRel.VoiceAssistant.Updater
 
         public bool Run(string args)
         {
-            string program = "git";
             // Waits for git to exit; git runs in the current working directory. True when git succeeded.
-            Process process = Process.Start(program, args);
+            Process process = Process.Start("git", args);
             process.WaitForExit();
             return process.ExitCode == 0;
         }

@@ -33,10 +33,9 @@ namespace solvaRel.VoiceAssistant.Updater
 
                 style.Info("Soji wird gestartet ...");
 
-                var param = "--updated";
                 // The "--updated" flag tells the restarted assistant that it was launched by this
                 // updater.
-                Process.Start("soji.exe", param);
+                Process.Start("soji.exe", "--updated");
 
             }
 
