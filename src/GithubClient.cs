@@ -32,7 +32,7 @@ namespace solvaRel.VoiceAssistant.Updater
             repositoryUri = new Uri(repositoryUri, user + "/");
             repositoryUri = new Uri(repositoryUri, repository);
 
-            Run( "clone " + repositoryUri.AbsoluteUri + ".git");
+            Run("clone " + repositoryUri.AbsoluteUri + ".git");
         }
     }
 }
